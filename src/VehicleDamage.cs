@@ -149,6 +149,10 @@ public class VehicleDamage : Photon.MonoBehaviour {
             if (v != null)
             {
                 
+                if (v.origin != null)
+                {
+                    v.origin.NotifyVehicleDestroyed();
+                }
                 if (v.PlayerInside != null)
                 {
                     v.PlayerInside.GetComponent<PlayerNetworkController>().photonView.RPC("HideBody", PhotonTargets.All);

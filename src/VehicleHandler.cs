@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class VehicleHandler : MonoBehaviour {
+
+	public static VehicleHandler instance;
+
+	public List<VehicleDamage> Vehicles = new List<VehicleDamage>();
+
+	void Awake()
+	{
+		instance = this;
+	}
+}
