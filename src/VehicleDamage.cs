@@ -208,12 +208,12 @@ public class VehicleDamage : Photon.MonoBehaviour {
             {
                 try
                 {
-                    if (GetComponent<VehicleBehaviour>() != null)
+                    if (GetComponent<VehicleBehaviour>() != null && GetComponent<VehicleBehaviour>().PlayerInside != null)
                     {
                         GetComponent<VehicleBehaviour>().PlayerInside.GetComponent<PlayerDamage>().TotalDamage(100000);
                         GetComponent<VehicleBehaviour>().ExitVehicle();
                     }
-                    if (GetComponent<HelicopterBehaviour>() != null)
+                    if (GetComponent<HelicopterBehaviour>() != null && GetComponent<HelicopterBehaviour>().PlayerInside != null)
                     {
                         GetComponent<HelicopterBehaviour>().PlayerInside.GetComponent<PlayerDamage>().TotalDamage(100000);
                         GetComponent<HelicopterBehaviour>().ExitVehicle();
