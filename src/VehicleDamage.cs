@@ -13,8 +13,8 @@ public class VehicleDamage : Photon.MonoBehaviour {
     public Texture2D bloodyScreen;
     public Texture2D hitMarkTexture;
 
-    private float fadeValue;
-    private float fadeValueB;
+    private float hitMarkFade;
+    private float bloodyScreenFade;
 
     private bool InsidePerimeter = true;
     private float timeOutsidePerimeter = 0f;
@@ -43,11 +43,11 @@ public class VehicleDamage : Photon.MonoBehaviour {
 
         if (v != null && v.photonView.isMine && v.IsBeingDriven)
         {
-            fadeValueB = 2;
+            bloodyScreenFade = 2;
         }
         if (h != null && h.photonView.isMine && h.IsBeingDriven)
         {
-            fadeValueB = 2;
+            bloodyScreenFade = 2;
         }
         
 
@@ -113,11 +113,11 @@ public class VehicleDamage : Photon.MonoBehaviour {
         {
             if (v != null && v.IsBeingDriven)
             {
-                fadeValue = 2;
+                hitMarkFade = 2;
             }
             if (h != null && h.IsBeingDriven)
             {
-                fadeValue = 2;
+                hitMarkFade = 2;
             }
         }
 
@@ -135,11 +135,11 @@ public class VehicleDamage : Photon.MonoBehaviour {
 
         if (v != null && v.photonView.isMine && v.IsBeingDriven)
         {
-            fadeValueB = 2;
+            bloodyScreenFade = 2;
         }
         if (h != null && h.photonView.isMine && h.IsBeingDriven)
         {
-            fadeValueB = 2;
+            bloodyScreenFade = 2;
         }
       
 
@@ -197,8 +197,8 @@ public class VehicleDamage : Photon.MonoBehaviour {
 
     void Update()
     {
-        fadeValue = Mathf.Lerp(fadeValue,0,Time.deltaTime * 2f);
-        fadeValueB = Mathf.Lerp(fadeValueB,0,Time.deltaTime * 2f);
+        hitMarkFade = Mathf.Lerp(hitMarkFade,0,Time.deltaTime * 2f);
+        bloodyScreenFade = Mathf.Lerp(bloodyScreenFade,0,Time.deltaTime * 2f);
 
 
         if (!InsidePerimeter && photonView.isMine)
@@ -263,7 +263,7 @@ public class VehicleDamage : Photon.MonoBehaviour {
             GUI.color = new Color(1, 1, 1, 0.9f);
             GUI.depth = 10;
 
-            GUI.color = new Color(1, 1, 1, fadeValueB);
+            GUI.color = new Color(1, 1, 1, bloodyScreenFade);
 
             if (bloodyScreen != null)
             {
@@ -273,7 +273,7 @@ public class VehicleDamage : Photon.MonoBehaviour {
         }
         else
         {
-            GUI.color = new Color(1, 1, 1, fadeValue);
+            GUI.color = new Color(1, 1, 1, hitMarkFade);
 
             if (hitMarkTexture != null)
             {
